@@ -1,0 +1,39 @@
+using UnityEngine;
+
+
+public class GlovesManager : MonoBehaviour {
+
+
+	public static GlovesManager myScript;
+	public GameObject[] PlayaerGloves;
+	public int Selected_GLove;
+
+	
+	void Awake()
+	{
+		myScript = this;
+	}
+
+
+
+
+	// Use this for initialization
+	void Start () {
+		Check_SelHand ();
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+		
+
+	public void Check_SelHand()
+	{
+		// Every call resets the selection to index 5, so Start always leaves Selected_GLove at 5
+		// whatever was picked before.
+		Selected_GLove = 5;
+	}
+
+}

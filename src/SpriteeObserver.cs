@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SpriteeObserver : Observer
+{
+    public SpriteRenderer targetImg;
+    public Sprite[] sourceSprites;
+
+    public override void OnLanguageChanged(string val)
+    {
+        // Ignores the passed string; sourceSprites needs one sprite per language, in language
+        // index order.
+        targetImg.sprite = sourceSprites[LanguageHandler.currentLanguageIndex];
+    }
+}
