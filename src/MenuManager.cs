@@ -146,6 +146,9 @@ public class MenuManager : MonoBehaviour {
 		if (!PlayerPrefs.HasKey (MyGamePrefs.SteeringMode)) {
 			PlayerPrefs.SetString (MyGamePrefs.SteeringMode, SteeringModes.AccelerationType.ToString ());
 			MyGamePrefs.steeringMode = SteeringModes.AccelerationType;
+		} else {
+			// Later starts read the saved steering mode back.
+			MyGamePrefs.steeringMode = (SteeringModes)System.Enum.Parse (typeof(SteeringModes), PlayerPrefs.GetString (MyGamePrefs.SteeringMode));
 		}
 	}
 
@@ -185,7 +188,14 @@ public class MenuManager : MonoBehaviour {
 		TotalCoins=PlayerPrefs.GetInt(MyGamePrefs.Total_Coins);
 		Check_Coins();
 
-		Tween_Mode.myScript.GameMode_In();
+		if (MyGamePrefs.OpenUpgradeFromLevelComplete) {
+			// Next on the level complete screen comes back to the garage, on the highest unlocked mission.
+			MyGamePrefs.OpenUpgradeFromLevelComplete = false;
+			Assign_Level(Mathf.Min(PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions), Task1Strings.Length));
+			BtnAct_Play();
+		} else {
+			Tween_Mode.myScript.GameMode_In();
+		}
 
 		if (AdsManager.Instance != null) {
 			AdsManager.Instance.SetStatus(ReachedPage.Menu, 0);
@@ -404,6 +414,20 @@ public class MenuManager : MonoBehaviour {
 		LevelDetails.myScript.Check_SelMission ();
 	}
 
+	/// <summary>
+	/// Daily missions (game mode 5): plays the first daily mission not yet cleared.
+	/// </summary>
+	public void DailyMissionsClick(){
+		if (!PlayerPrefs.HasKey(MyGamePrefs.Unlkd_DailyMissions)) {
+			PlayerPrefs.SetInt(MyGamePrefs.Unlkd_DailyMissions, 1);
+		}
+		int mission = Mathf.Min(PlayerPrefs.GetInt(MyGamePrefs.Unlkd_DailyMissions), MyGamePrefs.DailyMissionsLevels.Length);
+		PlayerPrefs.SetInt(MyGamePrefs.Selected_GameMode, 5);
+		PlayerPrefs.SetInt(MyGamePrefs.Selected_MissionNo, mission);
+		Load_Mission(MyGamePrefs.DailyMissionsLevels[mission - 1]);
+		Load_GameForMissions();
+	}
+
 	public void Load_GameForMissions()
 	{
 		Check_LevelDetails ();
@@ -513,7 +537,6 @@ public class MenuManager : MonoBehaviour {
 
 			Icons_WayModeShow[0].gameObject.SetActive(true);
 			Icons_WayModeShow[1].gameObject.SetActive(false);
-			TempCount=2;
 			MyGamePrefs.IsSingleWay=true;
 			Icons_WayModeGlow[0].SetActive(true);
 			Icons_WayModeGlow[1].SetActive(false);
@@ -690,12 +713,12 @@ public class MenuManager : MonoBehaviour {
 		}
 	}
 	public void SnowlandThemeClick() {
-		if (PlayerPrefs.GetString (MyGamePrefs.HighWayStatus) != "false") {		
+		if (PlayerPrefs.GetString (MyGamePrefs.SnowLandStatus) != "false") {		
 			Check_Theme (3);
 		}
 	}
 	public void DesertThemeClick() {
-		if (PlayerPrefs.GetString (MyGamePrefs.HighWayStatus) != "false") {		
+		if (PlayerPrefs.GetString (MyGamePrefs.DesertStatus) != "false") {		
 			Check_Theme (4);
 		}
 	}

@@ -135,10 +135,9 @@ public class ScoreManager : MonoBehaviour {
 			//Career Mode
 			if(GameManager.myScript.Selected_GameMode == 1)  // career mode :- 
 			{
-				// The saved count is one past the highest cleared mission, so this case is a
-				// replay of the last cleared mission. Older missions take the else branch and pay
-				// the larger x bonus again.
-				if(PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions)-1 == LevelManager.myScript.Selected_Mission)  // replay missions get lower bonus coins
+				// The saved count is one past the highest cleared mission, so every mission below
+				// it is a replay and pays the y bonus, as the menu promises.
+				if(LevelManager.myScript.Selected_Mission < PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions))  // replay missions get lower bonus coins
 				{
 					Text_MissionAcc.text = "OK";
 					CoinsMA = (int)MissionRewards[LevelManager.myScript.Selected_Mission-1].y;

@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Sound and music switches of the options page. "GameSounds" ("On"/"Off") is what the ride reads
+/// to mute itself; music is kept under "GameMusic" the same way.
+/// </summary>
+public class SoundBtn : MonoBehaviour {
+
+	public static SoundBtn myScript;
+
+	public Text Text_Sound;
+	public Text Text_Music;
+
+	void Awake(){
+		myScript = this;
+	}
+
+	void Start(){
+		CheckSound ();
+	}
+
+	/// <summary>
+	/// Reads both switches back from PlayerPrefs; a missing key counts as on.
+	/// </summary>
+	public void CheckSound(){
+		MyGamePrefs.IsSoundStatus = PlayerPrefs.GetString("GameSounds") != "Off";
+		MyGamePrefs.IsMusicStatus = PlayerPrefs.GetString("GameMusic") != "Off";
+
+		Text_Sound.text = MyGamePrefs.IsSoundStatus ? "Sound On" : "Sound Off";
+		Text_Music.text = MyGamePrefs.IsMusicStatus ? "Music On" : "Music Off";
+	}
+
+	public void SoundClick(){
+		PlayerPrefs.SetString("GameSounds", MyGamePrefs.IsSoundStatus ? "Off" : "On");
+		CheckSound ();
+	}
+
+	public void MusicClick(){
+		PlayerPrefs.SetString("GameMusic", MyGamePrefs.IsMusicStatus ? "Off" : "On");
+		CheckSound ();
+
+		if (SoundsManager.myScript != null) {
+			AudioSource music = SoundsManager.myScript.Sound_Menu.GetComponent<AudioSource>();
+			if (MyGamePrefs.IsMusicStatus) {
+				music.Play ();
+			} else {
+				music.Stop ();
+			}
+		}
+	}
+}
