@@ -23,9 +23,10 @@ public static class MenuScene
 	static GameObject[] ImageGos(string name, int n) { return Many<Image>(name, n).Select(i => i.gameObject).ToArray(); }
 	static Sprite[] Sprites(string name, int n) { return Enumerable.Range(1, n).Select(i => new Sprite { name = name + " " + i }).ToArray(); }
 	static T[] Per<T>(int n, System.Func<int, T> f) { return Enumerable.Range(0, n).Select(f).ToArray(); }
-	static GameObject Hidden(string name, string text = null)
+	static GameObject Panel(string name, Vector3 scale) { var go = Go(name); go.transform.localScale = scale; return go; }
+	static GameObject Hidden(string name, string text = null, GameObject parent = null)
 	{
-		var go = Go(name, null, false);
+		var go = Go(name, parent, false);
 		if (text != null) Label(name + " text", text, go);
 		return go;
 	}
@@ -65,8 +66,7 @@ public static class MenuScene
 		mm.TextCost_UnlockAllBikesPopup = Label("UnlockAllBikes cost", "", mm.UnlockAllBikesPopup);
 		mm.Canvas_WelcomeBonus = Hidden("Canvas_WelcomeBonus", "Welcome! 100 coins to start");
 		mm.Canvas_DailyBonus = Hidden("Canvas_DailyBonus", "Daily bonus");
-		mm.offerPopup = Go("OfferPopup");
-		mm.offerPopup.transform.localScale = Vector3.zero;
+		mm.offerPopup = Panel("OfferPopup", Vector3.zero);
 		mm.Text_OfferPopupCost = Label("Offer cost", "", mm.offerPopup);
 
 		// The mission list: each entry has the lock art as children 0, 1 and 4, its best score as 3.
@@ -83,7 +83,18 @@ public static class MenuScene
 			return details;
 		});
 
+		// Pages that start off screen (scale 0) hold their texts, so `show` lists only what is in view.
+		var tm = Add<Tween_Mode>("Tween_Mode");
+		tm.Panel_Task1 = Panel("Panel_Task1", new Vector3(0, 1, 1));
+		tm.Panel_Task2 = Panel("Panel_Task2", new Vector3(0, 1, 1));
+		mm.Text_MissionNo = Label("MenuManager.Text_MissionNo", "", tm.Panel_Task1);
+		mm.Text_Task1 = Label("MenuManager.Text_Task1", "", tm.Panel_Task1);
+		mm.Text_Task2 = Label("MenuManager.Text_Task2", "", tm.Panel_Task2);
+		var tu = Add<Tween_Upgrade>("Tween_Upgrade");
+		tu.Panel_BikeDetails = Panel("Panel_BikeDetails", Vector3.zero);
 		var um = Add<UpgradeManager>("UpgradeManager");
+		foreach (var f in typeof(UpgradeManager).GetFields().Where(f => f.FieldType == typeof(Text) && f.Name != "Text_ModeBikeName"))
+			f.SetValue(um, Label("UpgradeManager." + f.Name, "", tu.Panel_BikeDetails));
 		um.Bikes = Gos("Bike model", BikeCount);
 		um.ms_BikeNames = Per(BikeCount, i => "Bike " + (i + 1));
 		um.BikeCost = new[] { 0, 1000, 1500, 2500, 4000, 5000, 6500, 8000, 10000, 12000, 15000, 18000, 22000, 26000, 30000 };
@@ -97,22 +108,22 @@ public static class MenuScene
 		um.Bar_PowerRed = bars[0]; um.Bar_HandlingRed = bars[1]; um.Bar_BrakingRed = bars[2];
 		um.Bar_PowerGreen = bars[3]; um.Bar_HandlingGreen = bars[4]; um.Bar_BrakingGreen = bars[5];
 		um.Bar_PowerWhite = bars[6]; um.Bar_HandlingWhite = bars[7]; um.Bar_BrakingWhite = bars[8];
-		um.UpgradeFullObjs = new[] { Hidden("Power full", "MAX"), Hidden("Handling full", "MAX"), Hidden("Braking full", "MAX") };
-		um.Text_PricePHB = new[] { Label("Power price", ""), Label("Handling price", ""), Label("Braking price", "") };
+		um.UpgradeFullObjs = new[] { "Power", "Handling", "Braking" }.Select(n => Hidden(n + " full", "MAX", tu.Panel_BikeDetails)).ToArray();
+		um.Text_PricePHB = new[] { "Power", "Handling", "Braking" }.Select(n => Label(n + " price", "", tu.Panel_BikeDetails)).ToArray();
 		um.AllMissions_ToGoUnlock = missions.Select(m => m.gameObject).ToArray();
 
-		var tu = Add<Tween_Upgrade>("Tween_Upgrade");
 		tu.Btn_PrevBike = Add<Image>("Btn_PrevBike").gameObject;
 		tu.Btn_NextBike = Add<Image>("Btn_NextBike").gameObject;
 
-		var tm = Add<Tween_Mode>("Tween_Mode");
 		tm.MissionDetails = missions;
 		tm.Btn_UnlockAllLevels = Hidden("Btn_UnlockAllLevels (mode)");
 		tm.Btn_UnlockAllMissions = Hidden("Btn_UnlockAllMissions");
 		tm.IAPOfferBtn = Hidden("IAPOfferBtn");
 		Add<Tween_Themes>("Tween_Themes").Btn_UnlockAllLevels = Hidden("Btn_UnlockAllLevels (themes)");
 		Add<Tween_Store>("Tween_Store").Btn_Special = Hidden("Store special");
-		Add<Tween_Packs>("Tween_Packs").Btn_Special = Hidden("Packs special");
+		var packs = Add<Tween_Packs>("Tween_Packs");
+		packs.Btn_Special = Hidden("Packs special");
+		packs.PacksPanal = Panel("PacksPanal", Vector3.zero);
 		Add<Tween_Packs1>("Tween_Packs1");
 		Add<Tween_Opt>("Tween_Opt");
 		Add<Tween_Pause>("Tween_Pause");
@@ -123,11 +134,11 @@ public static class MenuScene
 		social.Btn_DailyMissinos = Go("Btn_DailyMissions"); social.Store_moreGames_Stttings = Go("Store_MoreGames_Settings");
 		Add<Tween_Menu>("Tween_Menu").MenuItems = new[] { social.Title_Game, social.Btn_Ride, social.Btn_DailyMissinos, social.Store_moreGames_Stttings };
 
-		Add<GetIdPriceTxt>("GetIdPriceTxt").txt_CostofIds = Many<Text>("Pack price", 5);
+		Add<GetIdPriceTxt>("GetIdPriceTxt").txt_CostofIds = Per(5, i => Label("Pack price " + (i + 1), "", packs.PacksPanal));
 		Add<GlovesManager>("GlovesManager");
 		var controls = Add<ControlsManager>("ControlsManager");
-		controls.Panel_Controls = Go("Panel_Controls");
-		controls.Panel_Controls.transform.localScale = Vector3.zero;
+		controls.Panel_Controls = Panel("Panel_Controls", Vector3.zero);
+		controls.Text_Steering = Label("ControlsManager.Text_Steering", "", controls.Panel_Controls);
 		Add<SoundBtn>("SoundBtn");
 		Add<MoreGamesPopupHandler>("MoreGamesPopupHandler").MoreGameButton = Hidden("MoreGameButton");
 

@@ -45,6 +45,8 @@ public static class RideScene
 		gm.BtnPanel_LC = Obj("BtnPanel_LC", gm.Canvas_LC, false);
 		gm.Btn_Panel_LF = Obj("Btn_Panel_LF", gm.Canvas_LC, false);
 		gm.Panel_LF = Obj("Panel_LF", gm.Canvas_LC, false);
+		Add<Text>("Title_LC", gm.BtnPanel_LC).text = "LEVEL COMPLETE";
+		Add<Text>("Title_LF", gm.Panel_LF).text = "LEVEL FAILED";
 		var sm = Add<ScoreManager>("ScoreManager");
 		foreach (var f in typeof(ScoreManager).GetFields())
 		{
@@ -75,22 +77,23 @@ public static class RideScene
 			bike.tag = "Player";
 			bike.AddComponent<Collider>();
 			var control = bike.AddComponent<BikeControl>();
-			control.power = 50 + 3 * i;
-			control.handling = 50 + 2 * i;
-			control.braking = 45 + 3 * i;
+			// The garage's base values (MenuScene: UpgradeManager.u_PowerValues and the others).
+			control.power = 40 + 4 * i;
+			control.handling = 45 + 3 * i;
+			control.braking = 42 + 3 * i;
 			gm.NewPlayerBikes[i] = bike;
 		}
 
-		// Road: a start tile, a pool of three, two special tiles and a set of four (open, two middle, close).
+		// Road: a start tile, a pool of three, two special tiles and a set of three (open, middle, close).
 		var road = Obj("Road");
 		gm.CurrenTile = Obj("Tile_Start", road);
 		gm.DesignTiles = Objs("Tile_", 3, road, false);
 		gm.SpecialDesignTiles = Objs("SpecialTile_", 2, road, false);
-		gm.SpecificDesignSetTiles = Objs("SetTile_", 4, road, false);
+		gm.SpecificDesignSetTiles = Objs("SetTile_", 3, road, false);
 		gm.PositionDiff = 100;
 		gm.SpecialTileInterval = 4;
 		gm.SpecialSetTileInterval = 6;
-		gm.TempCount_LoopTimes = 2;
+		gm.TempCount_LoopTimes = 1;
 		gm.AI_Objects = Objs("AI_", 2, null, false);
 
 		Add<HR_GamePlayHandler>("HR_GamePlayHandler");
@@ -158,7 +161,7 @@ public static class RideScene
 	static void Chase(GameObject mission, PoliceChaseHandler.e_ChaseType type)
 	{
 		var chase = Add<PoliceChaseHandler>("PoliceChase", mission);
-		chase.gameObject.AddComponent<Collider>();
+		chase.gameObject.AddComponent<Collider>().isTrigger = true;
 		chase.transform.localPosition = new Vector3(0, 0, 100);
 		chase.m_chaseType = type;
 		chase.mf_SpeedLimit = 80;

@@ -343,6 +343,7 @@ public class AdsManager : ReadXML
     }
     void PromoSuccess()
     {
+        AddCoins(promoBonus);
     }
 
     void AlertCallback(string input)

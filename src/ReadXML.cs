@@ -19,6 +19,11 @@ public class ReadXML : MonoBehaviour
 	public class ProductId
 	{
 		public string id;
+
+		public override string ToString()
+		{
+			return id;
+		}
 	}
 
 	// Store products, in the order AdsManager.PurchaseSuccess tests them.
@@ -32,6 +37,7 @@ public class ReadXML : MonoBehaviour
 	public int rateBonus;
 	public int shareBonus;
 	public string promoSuccessCode = string.Empty;
+	public int promoBonus;
 
 	public bool isUnityVideoOnTop;
 	public string moreGamesPackage = string.Empty;
@@ -84,6 +90,7 @@ public class ReadXML : MonoBehaviour
 		rateBonus = int.Parse(Value(root, "RateBonus"), CultureInfo.InvariantCulture);
 		shareBonus = int.Parse(Value(root, "ShareBonus"), CultureInfo.InvariantCulture);
 		promoSuccessCode = Value(root, "PromoSuccessCode");
+		promoBonus = int.Parse(Value(root, "PromoBonus"), CultureInfo.InvariantCulture);
 
 		isUnityVideoOnTop = bool.Parse(Value(root, "IsUnityVideoOnTop"));
 		moreGamesPackage = Value(root, "MoreGamesPackage");

@@ -18,7 +18,8 @@ public abstract class GameFixture : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsFile);
 		Environment.SetEnvironmentVariable("INSTALLED_PACKAGES", null);
-		Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+		// The install ping goes to a closed port on this machine, never outside.
+		Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:9");
 		Environment.SetEnvironmentVariable("http_proxy", null);
 		PlayerPrefs.DeleteAll();
 		Host.Boot();

@@ -50,16 +50,7 @@ public class AdmobHandler : MonoBehaviour
 		Debug.Log(loaded ? "[ads] admob rewarded video loaded" : "[ads] admob rewarded video failed to load: no connection");
 		if (VideoAdLoadStatusEvent != null)
 		{
-			foreach (VideoAdLoadStatus receiver in VideoAdLoadStatusEvent.GetInvocationList())
-			{
-				// A receiver whose object was destroyed (an earlier engine reset) no longer listens.
-				if (receiver.Target is Object && (Object)receiver.Target == null)
-				{
-					VideoAdLoadStatusEvent -= receiver;
-					continue;
-				}
-				receiver(loaded);
-			}
+			VideoAdLoadStatusEvent(loaded);
 		}
 		if (loaded)
 		{

@@ -1,7 +1,7 @@
 // Stands in for the traffic kit's traffic pool (HR_TrafficPooling): pooled cars drive in four
 // lanes ahead of the player's bike while the game is started (in two-way mode the two left lanes
 // come towards the bike), go ahead again once left behind, and tell the game of near misses and
-// crashes as the bike passes them.
+// crashes as the bike passes them, moving or held.
 using UnityEngine;
 
 public class HR_TrafficPooling : MonoBehaviour
@@ -51,19 +51,18 @@ public class HR_TrafficPooling : MonoBehaviour
 		ahead[i] = true;
 	}
 
+	// Held cars stand still, but the bike still passes (or hits) them.
 	void Update()
 	{
-		if (!HR_GamePlayHandler.Instance.gameStarted)
-		{
-			return;
-		}
 		Vector3 bike = GameManager.myScript._BikeCamera.target.localPosition;
 		for (int i = 0; i < trafficCars.Length; i++)
 		{
 			Vector3 p = trafficCars[i].transform.localPosition;
-			float direction = (HR_GamePlayHandler.Instance.wayMode == 1 && p.x < 0) ? -1 : 1;
-			p.z += direction * carSpeed / 3.6f * Time.deltaTime;
-			trafficCars[i].transform.localPosition = p;
+			if (HR_GamePlayHandler.Instance.gameStarted)
+			{
+				p.z += ((HR_GamePlayHandler.Instance.wayMode == 1 && p.x < 0) ? -1 : 1) * carSpeed / 3.6f * Time.deltaTime;
+				trafficCars[i].transform.localPosition = p;
+			}
 
 			bool nowAhead = p.z > bike.z;
 			if (ahead[i] && !nowAhead && BikeManager.myScript.CurrentBikeState == BikeManager.Bikestate.BikeMoving)

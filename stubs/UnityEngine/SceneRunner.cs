@@ -37,11 +37,11 @@ namespace UnityEngine
 			Console.WriteLine(line);
 		}
 
-		/// <summary>Destroys every object, kept ones too, and resets time, for a new start.</summary>
+		/// <summary>Destroys every object, kept ones too, and resets time and the printed history, for a new start.</summary>
 		public static void Reset()
 		{
 			foreach (var go in objects.ToList()) Object.Destroy(go);
-			objects.Clear(); invokes.Clear(); coroutines.Clear();
+			objects.Clear(); invokes.Clear(); coroutines.Clear(); History.Clear();
 			pendingScene = null; ActiveScene = "";
 			Time.Reset();
 			AudioListener.pause = false; AudioListener.volume = 1;
