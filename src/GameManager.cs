@@ -950,7 +950,7 @@ public class GameManager : MonoBehaviour
 	public void DummyHome()
 	{
 		Time.timeScale = 1;
-        LoadingManager.SceneName = "MissionSelect";
+        LoadingManager.SceneName = "Menu_MR";
 
 		Application.LoadLevel("Loading");
 	}

@@ -347,6 +347,14 @@ public class RideTests : GameFixture
 		Exec("wait 0.1");
 		Assert.Equal("Menu_MR", SceneRunner.ActiveScene);
 		Assert.Equal(1f, Time.timeScale);
+
+		// Mission select from the pause panel goes back to the menu that holds the mission list.
+		StartRide(4, 1, false);
+		Exec("click GameManager.Call_PauseIn");
+		Exec("click GameManager.DummyHome");
+		Exec("wait 0.1");
+		Assert.Equal("Menu_MR", SceneRunner.ActiveScene);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
