@@ -101,10 +101,15 @@ public static class Host
 		return found;
 	}
 
+	// What the store delivers once a purchase is paid, and the timed bike unlock, are no buttons:
+	// only the store or the game's own timer reach them.
+	static readonly string[] storeDeliveries = { "AdsManager.PurchaseSuccess", "UpgradeManager.UnLock_AllBikes", "UpgradeManager.Unlock_AllMissions", "UpgradeManager.UnlockBike" };
+
 	static void Click(string target, string arg)
 	{
 		int dot = target.LastIndexOf('.');
 		if (dot < 1) throw new ArgumentException("usage: click Type.Method [arg]");
+		if (storeDeliveries.Contains(target)) throw new ArgumentException(target + " is delivered by the store or the game's timer, not a button");
 		var type = GameType(target.Substring(0, dot));
 		string name = target.Substring(dot + 1);
 		var m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
@@ -217,6 +222,8 @@ public static class Host
 		var parts = rest.Split(new[] { ' ' }, 2);
 		var go = GameObject.Find(objectName);
 		if (go == null) throw new ArgumentException("no active object named '" + objectName + "'");
+		if (go.GetComponents<MonoBehaviour>().Any(c => storeDeliveries.Contains(c.GetType().Name + "." + parts[0])))
+			throw new ArgumentException(parts[0] + " is delivered by the store or the game's timer, not a message the phone sends");
 		go.SendMessage(parts[0], parts.Length > 1 ? parts[1] : null);
 	}
 }

@@ -199,6 +199,10 @@ public class MenuTests : GameFixture
 		Assert.StartsWith("interactable=True", Get("Tween_Store.NoAdsButton"));
 		Assert.Contains("[store] not paid", Exec("click Purchaser.BuyProductID 5"));
 		Assert.False(PlayerPrefs.HasKey("NoAdsRequired"));
+		// Only the store delivers a purchase: the host has no button for it.
+		Assert.Contains("not a button", Exec("click AdsManager.PurchaseSuccess " + AdsManager.Instance.productIds[5].id));
+		Assert.Contains("not a message", Exec("send AdsManager PurchaseSuccess " + AdsManager.Instance.productIds[5].id));
+		Assert.False(PlayerPrefs.HasKey("NoAdsRequired"));
 		PlayerPrefs.SetString("NoAdsRequired", "success");
 		Run("click Tween_Store.Store_Out", "click Tween_Store.Store_In", "wait 1");
 		Assert.StartsWith("interactable=False", Get("Tween_Store.NoAdsButton"));
