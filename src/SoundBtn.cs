@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Sound and music switches of the options page. "GameSounds" ("On"/"Off") is what the ride reads
-/// to mute itself; music is kept under "GameMusic" the same way.
+/// to mute itself; music is on or off for the run (MyGamePrefs.IsMusicStatus).
 /// </summary>
 public class SoundBtn : MonoBehaviour {
 
@@ -21,11 +21,10 @@ public class SoundBtn : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reads both switches back from PlayerPrefs; a missing key counts as on.
+	/// Reads the sound switch back from PlayerPrefs (a missing key counts as on) and shows both.
 	/// </summary>
 	public void CheckSound(){
 		MyGamePrefs.IsSoundStatus = PlayerPrefs.GetString("GameSounds") != "Off";
-		MyGamePrefs.IsMusicStatus = PlayerPrefs.GetString("GameMusic") != "Off";
 
 		Text_Sound.text = MyGamePrefs.IsSoundStatus ? "Sound On" : "Sound Off";
 		Text_Music.text = MyGamePrefs.IsMusicStatus ? "Music On" : "Music Off";
@@ -37,7 +36,7 @@ public class SoundBtn : MonoBehaviour {
 	}
 
 	public void MusicClick(){
-		PlayerPrefs.SetString("GameMusic", MyGamePrefs.IsMusicStatus ? "Off" : "On");
+		MyGamePrefs.IsMusicStatus = !MyGamePrefs.IsMusicStatus;
 		CheckSound ();
 
 		if (SoundsManager.myScript != null) {
