@@ -50,9 +50,8 @@ public static class MenuScene
 		mm.Icon_ThemeTimeShow = Gos("Time shown", 3);
 		mm.BikeIcon_Show = Add<Image>("BikeIcon_Show").gameObject;
 		mm.BikeIcons = Sprites("Bike icon", BikeCount);
-		// Task texts follow the rule the ride's mission targets use: score, near misses, combos in turn.
-		mm.Task1Strings = Per(MissionCount, i => i % 3 == 0 ? "Score " + 2000 * (i / 3 + 1) + " points"
-			: i % 3 == 1 ? "Get " + 5 * (i / 3 + 1) + " near misses" : "Make " + (i / 3 + 2) + " combos");
+		// Task texts name the targets the ride's missions use.
+		mm.Task1Strings = Per(MissionCount, i => GameData.Task(i + 1));
 		// The same table as ScoreManager.MissionRewards: x first clear, y replay.
 		mm.MissionRewards = Per(MissionCount, i => { float x = i < 4 ? 250 * (i + 1) : i < 39 ? 1100 + 100 * (i - 4) : 5000; return new Vector2(x, x / 10); });
 		mm.BtnImage = ImageGos("Option tab", 3);
@@ -98,9 +97,9 @@ public static class MenuScene
 		um.Bikes = Gos("Bike model", BikeCount);
 		um.ms_BikeNames = Per(BikeCount, i => "Bike " + (i + 1));
 		um.BikeCost = new[] { 0, 1000, 1500, 2500, 4000, 5000, 6500, 8000, 10000, 12000, 15000, 18000, 22000, 26000, 30000 };
-		um.u_PowerValues = Per(BikeCount, i => 40 + 4 * i);
-		um.u_HandlingValues = Per(BikeCount, i => 45 + 3 * i);
-		um.u_BrakingValues = Per(BikeCount, i => 42 + 3 * i);
+		um.u_PowerValues = Per(BikeCount, GameData.Power);
+		um.u_HandlingValues = Per(BikeCount, GameData.Handling);
+		um.u_BrakingValues = Per(BikeCount, GameData.Braking);
 		um.BikeUpgradePrices = Per(BikeCount, i => new Vector3(300 + 100 * i, 600 + 200 * i, 900 + 300 * i));
 		um.CarVideoCount = string.Join("_", Enumerable.Repeat("3", BikeCount));
 		um.BikeIcons = mm.BikeIcons;

@@ -77,10 +77,10 @@ public static class RideScene
 			bike.tag = "Player";
 			bike.AddComponent<Collider>();
 			var control = bike.AddComponent<BikeControl>();
-			// The garage's base values (MenuScene: UpgradeManager.u_PowerValues and the others).
-			control.power = 40 + 4 * i;
-			control.handling = 45 + 3 * i;
-			control.braking = 42 + 3 * i;
+			// The garage's base values.
+			control.power = GameData.Power(i);
+			control.handling = GameData.Handling(i);
+			control.braking = GameData.Braking(i);
 			gm.NewPlayerBikes[i] = bike;
 		}
 
@@ -105,10 +105,9 @@ public static class RideScene
 	}
 
 	/// <summary>
-	/// Mission n follows the menu's task texts: level = (n-1)/3 + 1; scores 2000*level, near misses
-	/// 5*level, combos level+1 in turn. Of the career missions (all with score targets) 4, 16, 28, 40
-	/// have a time limit, 7, 19, 31 a police chase to outrun (DriveFast), 10, 22, 34 one to survive
-	/// for 30 s (EscapeWithInTime).
+	/// Mission n has the targets and task text of GameData (the menu shows the same). Of the career
+	/// missions (all with score targets) 4, 16, 28, 40 have a time limit, 7, 19, 31 a police chase to
+	/// outrun (DriveFast), 10, 22, 34 one to survive for 30 s (EscapeWithInTime).
 	/// </summary>
 	static GameObject Missions(string name, int count, bool career)
 	{
@@ -120,21 +119,8 @@ public static class RideScene
 			var mission = Add<Level_Info>("Mission_" + n, holder, false);
 			manager.LevelObjs[n - 1] = mission.gameObject;
 			int level = (n - 1) / 3 + 1;
-			switch ((n - 1) % 3)
-			{
-				case 0:
-					mission.mi_TargetScore = 2000 * level;
-					mission.ms_Task = "Score " + mission.mi_TargetScore + " points";
-					break;
-				case 1:
-					mission.mi_TargetNearMiss = 5 * level;
-					mission.ms_Task = "Get " + mission.mi_TargetNearMiss + " near misses";
-					break;
-				default:
-					mission.mi_TargetCombo = level + 1;
-					mission.ms_Task = "Make " + mission.mi_TargetCombo + " combos";
-					break;
-			}
+			GameData.Targets(n, out mission.mi_TargetScore, out mission.mi_TargetNearMiss, out mission.mi_TargetCombo);
+			mission.ms_Task = GameData.Task(n);
 			if (!career)
 			{
 				continue;

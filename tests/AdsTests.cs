@@ -14,7 +14,6 @@ using Xunit;
 /// </summary>
 public class AdsTests : GameFixture
 {
-	void Run(params string[] lines) { foreach (var l in lines) Exec(l); }
 	static int Coins { get { return PlayerPrefs.GetInt(MyGamePrefs.Total_Coins); } }
 	static ReadXML Config { get { return AdsManager.Instance; } }
 	// Searches of what a step printed start from a mark taken before it.

@@ -28,6 +28,9 @@ public abstract class GameFixture : IDisposable
 	/// <summary>Runs a host command, as typed at the console, and returns what it printed.</summary>
 	protected string Exec(string line) { return Host.Exec(line); }
 
+	/// <summary>Runs host commands one after another.</summary>
+	protected void Run(params string[] lines) { foreach (var l in lines) Exec(l); }
+
 	/// <summary>The value that `get Type.field` prints.</summary>
 	protected string Get(string path)
 	{

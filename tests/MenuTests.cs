@@ -9,7 +9,6 @@ using Xunit;
 /// </summary>
 public class MenuTests : GameFixture
 {
-	void Run(params string[] lines) { foreach (var l in lines) Exec(l); }
 	static string Bikes { get { return PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes); } }
 	static int Coins { get { return PlayerPrefs.GetInt(MyGamePrefs.Total_Coins); } set { PlayerPrefs.SetInt(MyGamePrefs.Total_Coins, value); } }
 	static string Pref(string key) { return PlayerPrefs.GetString(key); }
