@@ -70,10 +70,12 @@ public static class Host
 			case "send": Send(Need(a1, "send OBJECT Method [text]"), Need(rest, "send OBJECT Method [text]")); SceneRunner.Frame(); break;
 			case "pause": SceneRunner.Broadcast("OnApplicationPause", true); break;
 			case "resume": SceneRunner.Broadcast("OnApplicationPause", false); SceneRunner.Frame(); break;
+			case "back": Input.SetKeyDown(KeyCode.Escape, true); SceneRunner.Frame(); Input.SetKeyDown(KeyCode.Escape, false); break;
+			case "install": Install(Need(a1, "install PACKAGE")); break;
 			case "prefs": foreach (var p in PlayerPrefs.All()) SceneRunner.Print(p.Key + " = " + p.Value); break;
 			case "quit": Application.isQuitRequested = true; break;
 			default:
-				SceneRunner.Print("[host] unknown command '" + parts[0] + "'; commands: click, wait, show, get, input, trigger, send, pause, resume, prefs, quit");
+				SceneRunner.Print("[host] unknown command '" + parts[0] + "'; commands: click, wait, show, get, input, trigger, send, pause, resume, back, install, prefs, quit");
 				break;
 		}
 	}
@@ -165,7 +167,13 @@ public static class Host
 		if (v is Image) return "fill=" + Num(((Image)v).fillAmount) + " color=" + ((Image)v).color + " active=" + ((Image)v).gameObject.activeInHierarchy;
 		if (v is Slider) return Num(((Slider)v).value);
 		if (v is Selectable) return "interactable=" + ((Selectable)v).interactable + " active=" + ((Component)v).gameObject.activeInHierarchy;
-		if (v is GameObject) { var g = (GameObject)v; return "active=" + g.activeSelf + " scale=" + g.transform.localScale + " position=" + g.transform.localPosition; }
+		if (v is GameObject)
+		{
+			var g = (GameObject)v;
+			var audio = g.GetComponent<AudioSource>();
+			return "active=" + g.activeSelf + " scale=" + g.transform.localScale + " position=" + g.transform.localPosition
+				+ (audio == null ? "" : " playing=" + audio.isPlaying + " volume=" + Num(audio.volume));
+		}
 		if (v is Transform) return "position=" + ((Transform)v).position;
 		if (v is Behaviour) return "enabled=" + ((Behaviour)v).enabled + " active=" + ((Component)v).gameObject.activeInHierarchy;
 		if (v is UnityEngine.Object) return o.name;
@@ -224,6 +232,14 @@ public static class Host
 		if (go == null) throw new ArgumentException("no active object named '" + objectName + "'");
 		if (go.GetComponents<MonoBehaviour>().Any(c => storeDeliveries.Contains(c.GetType().Name + "." + parts[0])))
 			throw new ArgumentException(parts[0] + " is delivered by the store or the game's timer, not a message the phone sends");
-		go.SendMessage(parts[0], parts.Length > 1 ? parts[1] : null);
+		// An empty field comes back as an empty text.
+		go.SendMessage(parts[0], parts.Length > 1 ? parts[1] : "");
+	}
+
+	/// <summary>The phone installs an app while the game is in the background (INSTALLED_PACKAGES gains it).</summary>
+	static void Install(string package)
+	{
+		string installed = Environment.GetEnvironmentVariable("INSTALLED_PACKAGES");
+		Environment.SetEnvironmentVariable("INSTALLED_PACKAGES", string.IsNullOrEmpty(installed) ? package : installed + "," + package);
 	}
 }

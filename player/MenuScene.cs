@@ -143,7 +143,7 @@ public static class MenuScene
 
 		// Language switch and one observer of each kind.
 		Add<LanguageHandler>("LanguageHandler").Languages = new[] { "English", "Spanish" };
-		var rideLabel = Label("Ride label", "RIDE");
+		var rideLabel = Label("Ride label", "RIDE", social.Btn_Ride);
 		var uiText = rideLabel.gameObject.AddComponent<UITextObserver>();
 		uiText.textHolder = rideLabel;
 		uiText.Texts = new[] { "RIDE", "CORRER" };

@@ -55,7 +55,9 @@ public static class RideScene
 				f.SetValue(sm, Add<Text>(f.Name, gm.Canvas_LC));
 			}
 		}
-		Add<Tween_LC>("Tween_LC").Btn_Doublereward = Obj("Btn_Doublereward", gm.Canvas_LC, false);
+		gm.ratePopuNew = Obj("RatePopup", null, false);
+		Add<Text>("Text_RateMessage", gm.ratePopuNew).text = "Enjoying the ride? Please rate the game.";
+				Add<Tween_LC>("Tween_LC").Btn_Doublereward = Obj("Btn_Doublereward", gm.Canvas_LC, false);
 		var counting = Add<Tween_Counting>("Tween_Counting");
 		counting.Text_Count = Add<Text>("Text_Count", counting.gameObject);
 

@@ -546,6 +546,7 @@ public class AdsManager : ReadXML
                 break;
             case RewardType.DoubleReward:
                 AddCoins(ScoreManager.myScript.Coins_Total);
+                ScoreManager.myScript.DoubleReward_TxtUpdate(ScoreManager.myScript.Coins_Total * 2);
                     ShowToast("Double Reward Added Successfully");
                 Tween_LC.myScript.Btn_Doublereward.SetActive(false);
                 Debug.Log("DoubleReward");

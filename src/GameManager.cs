@@ -864,8 +864,7 @@ public class GameManager : MonoBehaviour
 		Time.timeScale = 1;
 		IsPauseActive = false;
 
-		AudioListener.pause = false;
-		AudioListener.volume = 1f;
+		CheckSOunds();
 		if (SoundBtn.myScript)
 		{
 			SoundBtn.myScript.CheckSound();

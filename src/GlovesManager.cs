@@ -31,9 +31,7 @@ public class GlovesManager : MonoBehaviour {
 
 	public void Check_SelHand()
 	{
-		// Every call resets the selection to index 5, so Start always leaves Selected_GLove at 5
-		// whatever was picked before.
-		Selected_GLove = 5;
+		Selected_GLove = PlayerPrefs.GetInt(MyGamePrefs.Selected_Glove);
 	}
 
 }

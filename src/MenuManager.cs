@@ -202,6 +202,13 @@ public class MenuManager : MonoBehaviour {
 		}
 	}
 
+	void Update() {
+		// The phone's back key on the menu asks to quit.
+		if (Input.GetKeyDown(KeyCode.Escape) && AdsManager.Instance != null) {
+			AdsManager.Instance.ShowAlertDialog("Do you want to quit the game?", "Yes", "No", AlertType.Quit);
+		}
+	}
+
 	void UpdatePlayGamesText (bool isSignedIn)
 	{
 		if (AdsManager.Instance != null) {
@@ -350,8 +357,8 @@ public class MenuManager : MonoBehaviour {
 		case 1:
 			Tween_Mode.myScript.ModePanles_Out();
 			Tween_Mode.myScript.MissionSel_In();
-			// This opens the selection on the highest unlocked mission.
-			Assign_Level(PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions));
+			// This opens the selection on the highest unlocked mission that exists.
+			Assign_Level(Mathf.Min(PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions), Task1Strings.Length));
 			MyGamePrefs.selectedMode = SelectedMode.Career;
 			break;
 		case 2:

@@ -116,7 +116,7 @@ public class Tween_Social : MonoBehaviour {
    }
 
    /// <summary>
-   /// Content shrinks in 0.5 s, half the 1 s regrow of the title and free-coins button.
+   /// Content shrinks in 0.5 s, half the 1 s regrow of every item that Panel_IN shrank.
    /// </summary>
    public  void Panel_out()
    {
@@ -136,6 +136,14 @@ public class Tween_Social : MonoBehaviour {
                                        "time", 1f,
                                       "delay", 0,
                                  "easetype", iTween.EaseType.easeOutBounce));
+
+      foreach (GameObject item in new GameObject[] { Store_moreGames_Stttings, Btn_Ride, Btn_DailyMissinos, Panel_cons, Btn_lb, Btn_signin, Btn_Ach })
+      {
+         iTween.ScaleTo(item, iTween.Hash("x", 1, "y", 1,
+                                       "time", 1f,
+                                      "delay", 0,
+                                 "easetype", iTween.EaseType.easeOutBounce));
+      }
 
             // Bars return to full scale immediately, ahead of the tweens.
             bar_top.transform.localScale = new Vector3(1f, 1f, 1f);

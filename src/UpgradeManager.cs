@@ -296,8 +296,7 @@ public class UpgradeManager : MonoBehaviour
         } else if (TempChar [Count_Bike - 1] != '1' && Count_Bike == 2) { //Temp is Bike 2
 
             FacebookHandler.Instance.Share();
-            // The unlock in ShareSuccess follows after a fixed 1.75 s delay scheduled with Invoke.
-            // Count_Bike is read when it fires, not at the time of the click.
+            // The unlock of bike 2 in ShareSuccess follows after a fixed 1.75 s delay scheduled with Invoke.
             Invoke("ShareSuccess",1.75f);
 
         }else if (BikeCost [Count_Bike - 1] < PlayerPrefs.GetInt (MyGamePrefs.Total_Coins)) {
@@ -368,12 +367,12 @@ public class UpgradeManager : MonoBehaviour
     }
 
 	/// <summary>
-	/// Unlocks whichever bike is current when the Invoke fires.
+	/// Unlocks bike 2, the bike the share serves, and refreshes the bike on screen.
 	/// </summary>
 	void ShareSuccess()
     {
         char[] TempChar = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes).ToCharArray();
-        TempChar [Count_Bike - 1] = '1';
+        TempChar [1] = '1';
         PlayerPrefs.SetString(MyGamePrefs.Unlkd_Bikes, new string(TempChar));
         Check_Bike(Count_Bike);
     }

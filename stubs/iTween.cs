@@ -113,7 +113,7 @@ public partial class iTween : MonoBehaviour
 			if (args.ContainsKey("oncomplete"))
 			{
 				var target = args["oncompletetarget"] as GameObject ?? gameObject;
-				target.SendMessage((string)args["oncomplete"], args["oncompleteparams"]);
+				target.SendMessage((string)args["oncomplete"], args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -126,7 +126,7 @@ public partial class iTween : MonoBehaviour
 		{
 			case Kind.Value:
 				var target = args["onupdatetarget"] as GameObject ?? gameObject;
-				target.SendMessage((string)args["onupdate"], Between(from, to, e));
+				target.SendMessage((string)args["onupdate"], Between(from, to, e), SendMessageOptions.DontRequireReceiver);
 				break;
 			case Kind.Move:
 				var pos = start + (end - start) * e;

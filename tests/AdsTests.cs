@@ -143,10 +143,10 @@ public class AdsTests : GameFixture
 	[Fact]
 	public void Job24_QuitDialogYesQuits()
 	{
-		// No game script or button opens the quit dialog; it is asked for here as a caller would.
-		int mark = Mark;
-		AdsManager.Instance.ShowAlertDialog("Do you want to quit?", "Yes", "No", AlertType.Quit);
-		Assert.Contains("[dialog] " + Application.productName + ": Do you want to quit? [Yes/No]", Since(mark));
+		Assert.Contains("[dialog] " + Application.productName + ": Do you want to quit the game? [Yes/No]", Exec("back"));
+		Exec("send AdsManager AlertCallback no");
+		Assert.False(Application.isQuitRequested);
+		Assert.Contains("[dialog]", Exec("back"));
 		Exec("send AdsManager AlertCallback yes");
 		Assert.True(Application.isQuitRequested);
 	}
@@ -193,8 +193,7 @@ public class AdsTests : GameFixture
 		int before = Coins;
 		Assert.StartsWith("active=True", Get("MoreGamesPopupHandler.MoreGameButton"));
 		Assert.Contains("[url] market://details?id=com.example.racinggame", Exec("click MoreGamesPopupHandler.MoreGameClick"));
-		Exec("pause");
-		Environment.SetEnvironmentVariable("INSTALLED_PACKAGES", "com.example.racinggame");
+		Run("pause", "install com.example.racinggame");
 		Assert.Contains("[toast] Thank you for installing, You have earned 1000 coins", Exec("resume"));
 		Assert.Equal(before + 1000, Coins);
 		Assert.Equal("com.example.offroadgame", Get("AdsManager.currentPackageMoreGame"));
@@ -225,8 +224,7 @@ public class AdsTests : GameFixture
 		Assert.Equal(before, Coins);
 		Assert.Equal("com.example.racinggame", Get("AdsManager.currentPackageMoreGame"));
 		// Installed later without pressing the button again: no coins on the next return.
-		Environment.SetEnvironmentVariable("INSTALLED_PACKAGES", "com.example.racinggame");
-		Run("pause", "resume");
+		Run("pause", "install com.example.racinggame", "resume");
 		Assert.Equal(before, Coins);
 	}
 
@@ -281,6 +279,8 @@ public class AdsTests : GameFixture
 	{
 		Run("click AdsManager.ShowPromoPopup");
 		Assert.Contains("[toast] Invalid code entered", Exec("send AdsManager PromoCallback WRONGCODE"));
+		Run("click AdsManager.ShowPromoPopup");
+		Assert.Contains("[toast] Invalid code entered", Exec("send AdsManager PromoCallback"));
 		Assert.Equal("", PlayerPrefs.GetString("PromoSuccessCodes"));
 		Run("click AdsManager.ShowPromoPopup");
 		Assert.Contains("[toast] Promo code applied successfully", Exec("send AdsManager PromoCallback " + Config.promoSuccessCode));

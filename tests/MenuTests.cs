@@ -70,6 +70,11 @@ public class MenuTests : GameFixture
 		Assert.Equal("Complete the Mission To Get 50 Coins", Get("MenuManager.Text_Task2"));
 		Assert.True(Tween_Mode.myScript.MissionDetails[1].Img_Selected.activeSelf);
 		Assert.False(Tween_Mode.myScript.MissionDetails[2].Img_Selected.activeSelf);
+		// After the last mission is cleared the list opens on the last one there is.
+		PlayerPrefs.SetInt(MyGamePrefs.Unlkd_Missions, 41);
+		Host.Boot();
+		Exec("click MenuManager.Check_ModeNext");
+		Assert.Equal("Mission 40", Get("MenuManager.Text_MissionNo"));
 	}
 
 	[Fact]
@@ -164,8 +169,10 @@ public class MenuTests : GameFixture
 		string shared = Exec("click UpgradeManager.Check_BikePurchase");
 		Assert.Contains("[share]", shared);
 		Assert.Equal('0', Bikes[1]);
-		Exec("wait 2");
+		// The next bike is shown before the unlock comes: bike 2 is still the one unlocked.
+		Run("click UpgradeManager.BtnAct_NextBike", "wait 2");
 		Assert.Equal("110000000000000", Bikes);
+		Run("click UpgradeManager.BtnAct_BackBike", "wait 1.2");
 		Assert.StartsWith("active=False", Get("UpgradeManager.IAPBtn"));
 	}
 
@@ -283,6 +290,9 @@ public class MenuTests : GameFixture
 		Run("click MenuManager.Social_Out", "wait 1.1");
 		Assert.Equal("600", Get("MenuManager.txt_TotalCoins_menu"));
 		Assert.Contains("scale=(0, 0,", Get("Tween_Social.Content_Social"));
+		Assert.Contains("Ride label: RIDE", Exec("show"));
+		foreach (var item in new[] { "Btn_DailyMissinos", "Panel_cons", "Btn_lb", "Btn_signin", "Btn_Ach", "Store_moreGames_Stttings" })
+			Assert.Contains("scale=(1, 1, 1)", Get("Tween_Social." + item));
 	}
 
 	[Fact]
@@ -316,9 +326,10 @@ public class MenuTests : GameFixture
 		Assert.Contains("Coins 1: 350", Exec("show"));
 		Assert.Equal("Sign In", Get("MenuManager.txt_SignIn"));
 		PlayerPrefs.SetString(AdsManager.Instance.productIds[0].id, "$0.99");
+		PlayerPrefs.SetInt(MyGamePrefs.Selected_Glove, 3);
 		Host.Boot();
 		Assert.Equal("[$0.99, Buy, Buy, Buy, Buy]", Get("GetIdPriceTxt.txt_CostofIds"));
-		Assert.Equal("5", Get("GlovesManager.Selected_GLove"));
+		Assert.Equal("3", Get("GlovesManager.Selected_GLove"));
 	}
 
 	[Fact]

@@ -301,6 +301,7 @@ public class RideTests : GameFixture
 		Assert.Equal("false", PlayerPrefs.GetString(MyGamePrefs.TimeTrailStatus));
 		Exec("wait 3");
 		Assert.StartsWith("active=True", Get("GameManager.ratePopuNew"));
+		Assert.Contains("Text_RateMessage: Enjoying the ride?", Exec("show"));
 	}
 
 	[Fact]
@@ -446,6 +447,8 @@ public class RideTests : GameFixture
 		Assert.True(paid > 0);
 		Exec("click Tween_LC.Btn_DoubleRewardClick");
 		Assert.Equal(coins + paid, PlayerPrefs.GetInt(MyGamePrefs.Total_Coins));
+		Exec("wait 1.1");
+		Assert.Equal("" + 2 * paid, Get("ScoreManager.Text_TotalCoins"));
 		Assert.StartsWith("active=False", Get("Tween_LC.Btn_Doublereward"));
 		Assert.Equal("" + (coins + paid), Get("ScoreManager.Total_lc_Coins"));
 		Exec("click GameManager.Call_Home");
@@ -464,6 +467,13 @@ public class RideTests : GameFixture
 		Exec("wait 4");
 		Assert.True(SoundsManager.myScript.Sound_LC.GetComponent<AudioSource>().isPlaying);
 		Assert.True(ride.volume == 0 && !ride.isPlaying);
+		Run("click GameManager.Call_Home", "wait 0.1");
+		Assert.True(menu.isPlaying && menu.volume == 1);
+		Assert.False(SoundsManager.myScript.Sound_LC.GetComponent<AudioSource>().isPlaying);
+		// Home from pause leaves the ride music running until the menu stops it.
+		StartRide(2);
+		Run("click GameManager.Call_PauseIn", "click GameManager.Call_PauseHome", "wait 0.1");
+		Assert.True(menu.isPlaying && !ride.isPlaying);
 	}
 
 	[Fact]
@@ -471,6 +481,9 @@ public class RideTests : GameFixture
 	{
 		PlayerPrefs.SetString("GameSounds", "Off");
 		StartRide(2);
+		Assert.True(AudioListener.pause);
+		Assert.Equal(0f, AudioListener.volume);
+		Run("click GameManager.Call_PauseIn", "click GameManager.Pause_Out");
 		Assert.True(AudioListener.pause);
 		Assert.Equal(0f, AudioListener.volume);
 	}

@@ -169,8 +169,13 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static void SetAxis(string axisName, float value) { axes[axisName] = Mathf.Clamp(value, -1f, 1f); }
 		public static void SetAcceleration(Vector3 value) { acceleration = value; }
-		internal static void Reset() { axes.Clear(); acceleration = Vector3.zero; }
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+		public static void SetKeyDown(KeyCode key, bool down) { if (down) keysDown.Add(key); else keysDown.Remove(key); }
+		internal static void Reset() { axes.Clear(); keysDown.Clear(); acceleration = Vector3.zero; }
 	}
+
+	public enum KeyCode { Escape = 27 }
 
 	public partial class AudioSource : Behaviour
 	{

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: the scene registry, scene loads, the lifecycle order
-// (Awake/OnEnable of a whole scene before any Start, Start before the first Update), the frame loop
+// (Awake/OnEnable of a whole scene, then OnLevelWasLoaded, before any Start; Start before the first Update), the frame loop
 // with Invoke and coroutines on scaled time, and Instantiate's deep copy. The console host and the
 // tests drive it.
 using System;
@@ -81,6 +81,7 @@ namespace UnityEngine
 			ActiveScene = sceneName;
 			Print("[scene] " + sceneName);
 			Build(build);
+			Broadcast("OnLevelWasLoaded", scenes.Keys.ToList().IndexOf(sceneName));
 		}
 
 		/// <summary>Runs a builder the way a scene loads: objects first, then Awake/OnEnable of all.</summary>
