@@ -492,7 +492,7 @@ public class AdsManager : ReadXML
         // showing based on order selected... Just one line tweak to change which is on top
         if (isUnityVideoOnTop)
         {
-            if ((type != RewardType.None && !UnityVideoHandler.Instance.ShowRewardedAd()) || !UnityVideoHandler.Instance.ShowSkippableAd())
+            if (type != RewardType.None ? !UnityVideoHandler.Instance.ShowRewardedAd() : !UnityVideoHandler.Instance.ShowSkippableAd())
             {
                 if (!VungleAdsHandler.Instance.ShowRewardAd())
                 {

@@ -216,9 +216,9 @@ public class ScoreManager : MonoBehaviour {
 
 				// Unlock level 
 				print("Unlckd Level NO : " + PlayerPrefs.GetInt(MyGamePrefs.Unlkd_DailyMissions));
-				// Any daily mission at or below the unlocked count advances the count by one, so
-				// replaying an old one unlocks the next as well.
-				if(LevelManager.myScript.Selected_Mission <= PlayerPrefs.GetInt(MyGamePrefs.Unlkd_DailyMissions))
+				// Only clearing the newest unlocked daily mission advances the count; a replay of an
+				// older one does not.
+				if(LevelManager.myScript.Selected_Mission == PlayerPrefs.GetInt(MyGamePrefs.Unlkd_DailyMissions))
 				{   // when u unlock a mission
 					PlayerPrefs.SetInt(MyGamePrefs.Unlkd_DailyMissions,PlayerPrefs.GetInt(MyGamePrefs.Unlkd_DailyMissions)+1);
 				}

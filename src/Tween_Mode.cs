@@ -182,6 +182,8 @@ public class Tween_Mode : MonoBehaviour {
   /// or to local x 1500. The lock overlays and offer button are hidden at once rather than tweened.
   /// </summary>
   public void GameMode_Out(){
+    // The buttons and popup that GameMode_In schedules do not open once the screen is left.
+    CancelInvoke();
 
     //Mode Buttons - Out
     iTween.MoveTo(BikeIcon.gameObject, iTween.Hash("x",-1500,"time",0.5f,"islocal",true,"delay",0f,"easetype", iTween.EaseType.easeOutExpo));
@@ -248,6 +250,7 @@ public class Tween_Mode : MonoBehaviour {
   /// icons, BG_MissionSel and the three mode locks where they are.
   /// </summary>
   public void ModePanles_Out(){
+    CancelInvoke();
 
     //Mode
     iTween.ScaleTo(Panel_Carrer.gameObject, iTween.Hash("x",0.0f,"y",0.0f,"time",0.5f,"delay",0,"easetype", iTween.EaseType.easeOutBounce));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -135,24 +136,24 @@ public class UpgradeManager : MonoBehaviour
         {
             // Each timed bike's countdown starts the first time this runs and is never reset here.
             // The time is saved with DateTime.ToString and parsed with Convert.ToDateTime, both in
-            // the current culture.
-            PlayerPrefs.SetString(MyGamePrefs.Bike_2_SavedTimer, DateTime.Now.ToString());
+            // the invariant culture, so a change of the device's language or region reads it the same.
+            PlayerPrefs.SetString(MyGamePrefs.Bike_2_SavedTimer, DateTime.Now.ToString(CultureInfo.InvariantCulture));
         }
 
         if (!PlayerPrefs.HasKey(MyGamePrefs.Bike_5_SavedTimer))
         {
-            PlayerPrefs.SetString(MyGamePrefs.Bike_5_SavedTimer, DateTime.Now.ToString());
+            PlayerPrefs.SetString(MyGamePrefs.Bike_5_SavedTimer, DateTime.Now.ToString(CultureInfo.InvariantCulture));
         }
 
         if (!PlayerPrefs.HasKey(MyGamePrefs.Bike_7_SavedTimer))
         {
-            PlayerPrefs.SetString(MyGamePrefs.Bike_7_SavedTimer, DateTime.Now.ToString());
+            PlayerPrefs.SetString(MyGamePrefs.Bike_7_SavedTimer, DateTime.Now.ToString(CultureInfo.InvariantCulture));
         }
         // Start times are read once here. FixedUpdate measures elapsed time against these fields,
         // not against PlayerPrefs.
-        Bike2SavedTime = Convert.ToDateTime(PlayerPrefs.GetString(MyGamePrefs.Bike_2_SavedTimer));
-        Bike5SavedTime = Convert.ToDateTime(PlayerPrefs.GetString(MyGamePrefs.Bike_5_SavedTimer));
-        Bike7SavedTime = Convert.ToDateTime(PlayerPrefs.GetString(MyGamePrefs.Bike_7_SavedTimer));
+        Bike2SavedTime = Convert.ToDateTime(PlayerPrefs.GetString(MyGamePrefs.Bike_2_SavedTimer), CultureInfo.InvariantCulture);
+        Bike5SavedTime = Convert.ToDateTime(PlayerPrefs.GetString(MyGamePrefs.Bike_5_SavedTimer), CultureInfo.InvariantCulture);
+        Bike7SavedTime = Convert.ToDateTime(PlayerPrefs.GetString(MyGamePrefs.Bike_7_SavedTimer), CultureInfo.InvariantCulture);
         // Sets the unlocked flags before the first FixedUpdate, so bikes already unlocked do not
         // run their timers again.
         CheckTimerBikesStatus ();
@@ -776,10 +777,9 @@ public class UpgradeManager : MonoBehaviour
 
     public void Set_BikeDetails()
     {
-        // Uses the last viewed bike, which can be a locked one if the player browsed past the
-        // selection.
-        Text_ModeBikeName.text = "" + ms_BikeNames[Count_Bike - 1];
-        im_BikeIcon.sprite = BikeIcons[Count_Bike - 1];
+        // Uses the selected bike, not a locked one the player browsed to last.
+        Text_ModeBikeName.text = "" + ms_BikeNames[PlayerPrefs.GetInt(MyGamePrefs.Selected_Bike) - 1];
+        im_BikeIcon.sprite = BikeIcons[PlayerPrefs.GetInt(MyGamePrefs.Selected_Bike) - 1];
     }
 
     //IAP Purchaes

@@ -56,6 +56,11 @@ public class ValueTo: MonoBehaviour
 		{
 			gameObject.GetComponent<AudioSource>().Stop ();
 		}
+		// Removes the ValueTo that VolumeTo added, as TargetReached does for fills.
+		if(gameObject.GetComponent<ValueTo>() != null)
+		{
+			Destroy (gameObject.GetComponent<ValueTo>()); 
+		}
 	}
 	public void ApplyTargetVolume(float Value)
 	{

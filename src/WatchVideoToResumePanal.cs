@@ -46,6 +46,7 @@ public class WatchVideoToResumePanal : MonoBehaviour
             }
 
             fillImage.fillAmount = 0;
+            temp = 0;
             MyGamePrefs.IsReviveStartTimer = true;
             startTimer = true;
 

@@ -181,7 +181,9 @@ public class AdsTests : GameFixture
 	public void Job27_RewardedVideosPayByRewardType()
 	{
 		int before = Coins;
-		Assert.Contains("[ads] unity rewarded video played to the end", Exec("click UpgradeManager.Check_RewardvideoBtn"));
+		string output = Exec("click UpgradeManager.Check_RewardvideoBtn");
+		Assert.Contains("[ads] unity rewarded video played to the end", output);
+		Assert.DoesNotContain("skippable", output);
 		Assert.Equal(before + 500, Coins);
 		Run("click Tween_Packs.WatchVideoForPack");
 		Assert.Equal(before + 1500, Coins);

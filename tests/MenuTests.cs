@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -153,13 +154,33 @@ public class MenuTests : GameFixture
 	[Fact]
 	public void Job10_TimedBikesUnlockAfterTheirHours()
 	{
-		PlayerPrefs.SetString(MyGamePrefs.Bike_2_SavedTimer, DateTime.Now.AddHours(-25).ToString());
-		PlayerPrefs.SetString(MyGamePrefs.Bike_5_SavedTimer, DateTime.Now.AddHours(-30).ToString());
+		PlayerPrefs.SetString(MyGamePrefs.Bike_2_SavedTimer, DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(MyGamePrefs.Bike_5_SavedTimer, DateTime.Now.AddHours(-30).ToString(CultureInfo.InvariantCulture));
 		Host.Boot();
 		Exec("wait 0.1");
 		Assert.Equal("110000000000000", Bikes);
 		Assert.StartsWith("17:", Get("UpgradeManager.Text_Bike5Timer"));
 		Assert.StartsWith("71:", Get("UpgradeManager.Text_Bike7Timer"));
+	}
+
+	[Fact]
+	public void TimedBikes_CountDownAfterTheDeviceLanguageChanges()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			PlayerPrefs.DeleteAll();
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			Host.Boot();
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Host.Boot();
+			Exec("wait 0.1");
+			Assert.StartsWith("23:", Get("UpgradeManager.Text_Bike2Timer"));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

@@ -290,6 +290,16 @@ public class RideTests : GameFixture
 	}
 
 	[Fact]
+	public void DailyMission_ReplayOfAClearedOneUnlocksNoOther()
+	{
+		PlayerPrefs.SetInt(MyGamePrefs.Unlkd_DailyMissions, 2);
+		StartRide(5, 1);
+		Exec("input Vertical 1");
+		Assert.True(WaitFor(() => Ended("LevelComplete"), 60));
+		Assert.Equal(2, PlayerPrefs.GetInt(MyGamePrefs.Unlkd_DailyMissions));
+	}
+
+	[Fact]
 	public void ClearingMissionTwo_UnlocksEndlessAndOnTheThirdPlayAsksForARating()
 	{
 		PlayerPrefs.SetInt(MyGamePrefs.Unlkd_Missions, 2);
@@ -424,6 +434,7 @@ public class RideTests : GameFixture
 	{
 		StartRide(2);
 		CrashIntoTraffic();
+		Exec("wait 1");
 		Exec("click WatchVideoToResumePanal.Watch");
 		Assert.Equal("enabled=False active=True", Get("WatchVideoToResumePanal._canvas"));
 		Exec("wait 1");
@@ -433,6 +444,10 @@ public class RideTests : GameFixture
 		Exec("wait 9");
 		Assert.Equal("True", Get("HR_GamePlayHandler.gameStarted"));
 		Assert.Equal("GamePlay", Get("GameManager.CurrentGameState"));
+		// A second crash counts down from the start again.
+		CrashIntoTraffic();
+		Exec("wait 1");
+		Assert.Equal("4", Get("WatchVideoToResumePanal.countDownText"));
 	}
 
 	[Fact]
