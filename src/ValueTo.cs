@@ -56,11 +56,8 @@ public class ValueTo: MonoBehaviour
 		{
 			gameObject.GetComponent<AudioSource>().Stop ();
 		}
-		// Removes the ValueTo that VolumeTo added, as TargetReached does for fills.
-		if(gameObject.GetComponent<ValueTo>() != null)
-		{
-			Destroy (gameObject.GetComponent<ValueTo>()); 
-		}
+		// Removes the ValueTo that VolumeTo added, as fills do.
+		TargetReached();
 	}
 	public void ApplyTargetVolume(float Value)
 	{
