@@ -279,10 +279,10 @@ public class AdsManager : ReadXML
             ScoreManager.myScript.Total_lc_Coins.text = PlayerPrefs.GetInt(MyGamePrefs.Total_Coins).ToString();
         }
 
-        if (Tween_Social.mysctiPt != null)
+        if (Tween_Social.myScript != null)
         {
             // To make sure game sceen Empty Crashes Not Caused
-            Tween_Social.txt_TotalCoin_Soical_Static.text = PlayerPrefs.GetInt(MyGamePrefs.Total_Coins).ToString();
+            Tween_Social.txt_TotalCoin_Social_Static.text = PlayerPrefs.GetInt(MyGamePrefs.Total_Coins).ToString();
         }
         if (Tween_Packs1.myScript != null)
         {

@@ -523,12 +523,12 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	public void Social_In(){
-		Tween_Social.mysctiPt.Panel_IN ();
+		Tween_Social.myScript.Panel_IN ();
 
 	}
 
 	public void Social_Out(){
-		Tween_Social.mysctiPt.Panel_out ();
+		Tween_Social.myScript.Panel_out ();
 
 		// The coin total may have changed while the social panel was open, so it is re-read from
 		// PlayerPrefs.

@@ -2,13 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Swaps the main menu for the social panel and back with iTween scaling; mysctiPt exposes the
+/// Swaps the main menu for the social panel and back with iTween scaling; myScript exposes the
 /// instance.
 /// </summary>
 public class Tween_Social : MonoBehaviour {
 
 
-   public static Tween_Social mysctiPt;
+   public static Tween_Social myScript;
 
    public  GameObject Content_Social;
    public  GameObject Title_Game;
@@ -25,7 +25,7 @@ public class Tween_Social : MonoBehaviour {
     public GameObject bat_botum;
 
    public  Text Txt_TotlCoinsSocial;
-   public static Text txt_TotalCoin_Soical_Static;
+   public static Text txt_TotalCoin_Social_Static;
 
 
     /// <summary>
@@ -34,8 +34,8 @@ public class Tween_Social : MonoBehaviour {
     /// </summary>
     private void Awake()
     {
-         mysctiPt = this;
-         txt_TotalCoin_Soical_Static = Txt_TotlCoinsSocial;
+         myScript = this;
+         txt_TotalCoin_Social_Static = Txt_TotlCoinsSocial;
    }
 
 
@@ -108,11 +108,11 @@ public class Tween_Social : MonoBehaviour {
 
             // The bars snap to zero at once instead of tweening, so they vanish before the other
             // items finish shrinking.
-            bar_top.transform.localScale = new Vector3(0f, 0f, 0f);
-            bat_botum.transform.localScale = new Vector3(0f, 0f, 0f);
+            bar_top.transform.localScale = Vector3.zero;
+            bat_botum.transform.localScale = Vector3.zero;
        
         // Read on every open so coins earned since then show; a missing key shows 0.
-        txt_TotalCoin_Soical_Static.text = PlayerPrefs.GetInt(MyGamePrefs.Total_Coins).ToString();
+        txt_TotalCoin_Social_Static.text = PlayerPrefs.GetInt(MyGamePrefs.Total_Coins).ToString();
    }
 
    /// <summary>
@@ -146,8 +146,8 @@ public class Tween_Social : MonoBehaviour {
       }
 
             // Bars return to full scale immediately, ahead of the tweens.
-            bar_top.transform.localScale = new Vector3(1f, 1f, 1f);
-            bat_botum.transform.localScale = new Vector3(1f, 1f, 1f);
+            bar_top.transform.localScale = Vector3.one;
+            bat_botum.transform.localScale = Vector3.one;
         
       
    }
