@@ -400,7 +400,7 @@ public class AdsManager : ReadXML
     {
         get
         {
-            return PlayerPrefs.HasKey("SharedAlready") ? true : false;
+            return PlayerPrefs.HasKey("SharedAlready");
         }
     }
 
@@ -441,7 +441,7 @@ public class AdsManager : ReadXML
     {
         get
         {
-            return PlayerPrefs.HasKey("RatedAlready") ? true : false;
+            return PlayerPrefs.HasKey("RatedAlready");
         }
     }
 

@@ -266,7 +266,7 @@ public class GameManager : MonoBehaviour
 	{
 
 		// Selected_Bike is one-based; Awake defaults it to 1, the first prefab.
-		PlayerBike_Clone = Instantiate(NewPlayerBikes[Selected_Bike - 1].gameObject, PlayerRefObj.transform.localPosition, PlayerRefObj.transform.localRotation) as GameObject;
+		PlayerBike_Clone = Instantiate(NewPlayerBikes[Selected_Bike - 1].gameObject, PlayerRefObj.transform.localPosition, PlayerRefObj.transform.localRotation);
 
         // Instantiate keeps the prefab name with a "(Clone)" suffix, so Contains matches the
         // prefab name. These two bikes use a smaller scale.

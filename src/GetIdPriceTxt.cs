@@ -13,7 +13,7 @@ public class GetIdPriceTxt : MonoBehaviour
             // at least as long.
             for (int i = 0; i < txt_CostofIds.Length; i++)
             {
-                txt_CostofIds[i].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[i].id, "Buy").ToString();
+                txt_CostofIds[i].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[i].id, "Buy");
             }
         }
 
@@ -22,12 +22,12 @@ public class GetIdPriceTxt : MonoBehaviour
     public void CheckPrices()
     {
         // Each label is optional; entries 8 and 9 must exist in productIds.
-        if ((bool)AdsManager.Instance)
+        if (AdsManager.Instance)
         {
-            if ((bool)UnlockAllMissionsAndBikesText)
+            if (UnlockAllMissionsAndBikesText)
                 UnlockAllMissionsAndBikesText.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[9].id, "Buy");
 
-            if ((bool)UnlockAllMissionText)
+            if (UnlockAllMissionText)
                 UnlockAllMissionText.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[8].id, "Buy");
         }
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
 #endregion
@@ -443,8 +442,7 @@ public class MenuManager : MonoBehaviour {
 
 	void Check_LevelDetails(){
 
-		string str=(PlayerPrefs.GetString(MyGamePrefs.Level_Details));
-		char[] charArray = str.ToCharArray();
+		char[] charArray = PlayerPrefs.GetString(MyGamePrefs.Level_Details).ToCharArray();
 		
 		
 		// Level_Details holds three digits: theme (1 City, 2 HighWay, 3 SnowLand, 4 Desert), time

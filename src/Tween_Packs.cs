@@ -141,7 +141,7 @@ public class Tween_Packs : MonoBehaviour
             specialBtnText.text = "Unlock All Bikes";
             // Bikes count as all unlocked only when the saved string equals fifteen '1' characters
             // exactly; any other length or character leaves the offer showing.
-            bool allUnlocked = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111" ? true : false;
+            bool allUnlocked = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111";
 
             if (allUnlocked == false)
             {
@@ -155,7 +155,7 @@ public class Tween_Packs : MonoBehaviour
         if (MyGamePrefs.PacksSpecialBtnIndex == 3)
         {
             specialBtnText.text = "Unlock All Bikes & Missions";
-            bool allUnlocked = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111" ? true : false;
+            bool allUnlocked = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111";
 
             if ((allUnlocked == false) || (PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions) != 20))
             {

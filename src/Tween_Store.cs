@@ -97,14 +97,14 @@ public class Tween_Store : MonoBehaviour
 	{
 		// Each implicit bool check is Unity's destroyed-object test. It guards against a missing
 		// button or a missing ads manager before the purchase is queried.
-		if ((bool)NoAdsButton && (bool)AdsManager.Instance && AdsManager.Instance.isPurchasedNoads())
+		if (NoAdsButton && AdsManager.Instance && AdsManager.Instance.isPurchasedNoads())
 		{
 			NoAdsButton.interactable = false;
 		}
 		// Bikes count as fully unlocked only when the saved string is exactly fifteen '1'
 		// characters. Any other length or content counts as locked.
-		bool flag = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111";
-		if ((bool)UnlockAllBikesButton && flag)
+		bool allBikesUnlocked = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111";
+		if (UnlockAllBikesButton && allBikesUnlocked)
 		{
 			UnlockAllBikesButton.interactable = false;
 		}
@@ -118,7 +118,7 @@ public class Tween_Store : MonoBehaviour
 		{
 			UnlockAllMissions.interactable = false;
 		}
-		if (flag && PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions) == 20)
+		if (allBikesUnlocked && PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions) == 20)
 		{
 			unlockAllMissionsAndBikes.interactable = false;
 		}
@@ -130,11 +130,9 @@ public class Tween_Store : MonoBehaviour
 
 	public void Store_Btn_UnLALLBikes()
 	{
-		string text = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes);
-		char[] array = text.ToCharArray();
 		// Every character overwrites the active state, so the last '1' or '0' in the string
 		// decides. An empty string leaves the button unchanged.
-		foreach (char c in array)
+		foreach (char c in PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes).ToCharArray())
 		{
 			Debug.Log("Letter val  " + c);
 			if (c == '1')
@@ -213,8 +211,7 @@ public class Tween_Store : MonoBehaviour
 		if (MyGamePrefs.StoreSpecialBtnIndex == 2)
 		{
 			specialBtnText.text = "Unlock All Bikes";
-			bool flag = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111";
-			if (!flag)
+			if (PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) != "111111111111111")
 			{
 				Btn_Special.SetActive(true);
 			}
@@ -230,10 +227,9 @@ public class Tween_Store : MonoBehaviour
 			return;
 		}
 		specialBtnText.text = "Unlock All Bikes & Missions";
-		bool flag2 = PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) == "111111111111111";
 		// The combined offer stays open while either bikes or missions remain locked. This matches
 		// the interactable rule in CheckButtonVisibility.
-		if (!flag2 || PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions) != 20)
+		if (PlayerPrefs.GetString(MyGamePrefs.Unlkd_Bikes) != "111111111111111" || PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions) != 20)
 		{
 			Btn_Special.SetActive(true);
 		}

@@ -103,10 +103,10 @@ public class Tween_Upgrade : MonoBehaviour {
 	void CheckIAPPopup(){
 		// Counts as all unlocked only when the string is exactly fifteen '1' characters; any other
 		// length or content keeps the offer eligible.
-		bool isUnlockedAll = PlayerPrefs.GetString (MyGamePrefs.Unlkd_Bikes) == "111111111111111" ? true : false;
+		bool isUnlockedAll = PlayerPrefs.GetString (MyGamePrefs.Unlkd_Bikes) == "111111111111111";
 		if (!isUnlockedAll && MyGamePrefs.UpgradeSelectionOpened % 5 == 0) {
 			MenuManager.myScript.TextCost_UnlockAllBikesPopup.text = 
-				PlayerPrefs.GetString (AdsManager.Instance.productIds [6].id,"Buy").ToString();
+				PlayerPrefs.GetString (AdsManager.Instance.productIds [6].id,"Buy");
 			MenuManager.myScript.UnlockAllBikesPopup.SetActive (true);
 		}
 	}

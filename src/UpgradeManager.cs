@@ -250,9 +250,9 @@ public class UpgradeManager : MonoBehaviour
             // Localized IAP prices are read from PlayerPrefs under each product id, falling back
             // to "Buy". Product indexes 10, 11 and 12 are the same ones the Btn_Buy_Bike buttons
             // pass to BuyProductID.
-            Text_Bike2IAP.text = PlayerPrefs.GetString(AdsManager.Instance.productIds [10].id,"Buy").ToString();
-            Text_Bike5IAP.text = PlayerPrefs.GetString(AdsManager.Instance.productIds [11].id,"Buy").ToString();
-            Text_Bike7IAP.text = PlayerPrefs.GetString(AdsManager.Instance.productIds [12].id,"Buy").ToString();
+            Text_Bike2IAP.text = PlayerPrefs.GetString(AdsManager.Instance.productIds [10].id,"Buy");
+            Text_Bike5IAP.text = PlayerPrefs.GetString(AdsManager.Instance.productIds [11].id,"Buy");
+            Text_Bike7IAP.text = PlayerPrefs.GetString(AdsManager.Instance.productIds [12].id,"Buy");
         }
     }
 

@@ -14,9 +14,8 @@ public class ValueTo: MonoBehaviour
 	/// </summary>
 	public static void FillAmountTo(GameObject TargetObj,float Value,float FillTime,float DelayTime,iTween.EaseType EaseType)
 	{
-		GameObject OBJ = TargetObj;
 		TargetObj.AddComponent<ValueTo>();
-		iTween.ValueTo(OBJ.gameObject, iTween.Hash("from", 0,"to",Value,"time", FillTime, "delay", DelayTime,"easetype", EaseType ,"onupdate","ImageFillAmount","oncomplete","TargetReached","oncompletetarget", OBJ.gameObject));
+		iTween.ValueTo(TargetObj, iTween.Hash("from", 0,"to",Value,"time", FillTime, "delay", DelayTime,"easetype", EaseType ,"onupdate","ImageFillAmount","oncomplete","TargetReached","oncompletetarget", TargetObj));
 	}
 	public void ImageFillAmount(float Value)
 	{
@@ -40,9 +39,8 @@ public class ValueTo: MonoBehaviour
 	/// </summary>
 	public static void VolumeTo(GameObject TargetObj,float Value,float FillTime,float DelayTime,iTween.EaseType EaseType)
 	{
-		GameObject OBJ = TargetObj;
 		TargetObj.AddComponent<ValueTo>();
-		iTween.ValueTo(OBJ.gameObject, iTween.Hash("from", TargetObj.gameObject.GetComponent<AudioSource>().volume,"to",Value,"time", FillTime, "delay", DelayTime,"easetype", EaseType ,"onupdate","VolumeIsTo","oncomplete","VolumeReached","oncompletetarget", OBJ.gameObject));
+		iTween.ValueTo(TargetObj, iTween.Hash("from", TargetObj.GetComponent<AudioSource>().volume,"to",Value,"time", FillTime, "delay", DelayTime,"easetype", EaseType ,"onupdate","VolumeIsTo","oncomplete","VolumeReached","oncompletetarget", TargetObj));
 	}
 	public void VolumeIsTo(float Value)
 	{
