@@ -616,13 +616,13 @@ public class AdsManager : ReadXML
         }
     }
 
-    void ShowAds(int num)
+    void ShowAds(int pageNumber)
     {
         if (isPurchasedNoads())
         {
             return;
         }
-        if (admobPlacementsInfo.Contains(num.ToString()) && otherAdsPlacementsInfo.Contains(num.ToString()))
+        if (admobPlacementsInfo.Contains(pageNumber.ToString()) && otherAdsPlacementsInfo.Contains(pageNumber.ToString()))
         {
             //Both common
             if (alternativeAdsString == string.Empty || alternativeAdsString.Equals("admob"))
@@ -644,12 +644,12 @@ public class AdsManager : ReadXML
                 }
             }
         }
-        else if (admobPlacementsInfo.Contains(num.ToString()))
+        else if (admobPlacementsInfo.Contains(pageNumber.ToString()))
         {
             //Admob Only
             AdmobHandler.Instance.ShowIntersitial();
         }
-        else if (otherAdsPlacementsInfo.Contains(num.ToString()))
+        else if (otherAdsPlacementsInfo.Contains(pageNumber.ToString()))
         {
             //Other only
             if (canRequestAd)

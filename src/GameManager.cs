@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour
 	public GameObject Combo_Bar;
 	public Text Text_Combo;
 	[HideInInspector]
-	public int Count_TempTemp;
+	public int Count_NearMissSinceReset;
 	private float TempBarValue;
 	[HideInInspector]
 	public bool HoldTimer = true;
@@ -201,11 +201,11 @@ public class GameManager : MonoBehaviour
 		{
 			AdsManager.Instance.SetStatus(ReachedPage.InGame);
 		}
-		CheckSOunds();
+		CheckSounds();
 		ratePopuNew.SetActive(false);
 	}
 
-	void CheckSOunds()
+	void CheckSounds()
 	{
 		// Any stored value other than "Off" turns sound on, including when the key is missing.
 		if (PlayerPrefs.GetString("GameSounds") == "Off")
@@ -795,9 +795,9 @@ public class GameManager : MonoBehaviour
 
 	public void Check_Combo()
 	{
-		Count_TempTemp += 1;
+		Count_NearMissSinceReset += 1;
 		// Two or more near misses inside one combo window give a combo worth 100 per near miss.
-		// Otherwise Count_TempTemp times 100 is added and that count is cleared.
+		// Otherwise Count_NearMissSinceReset times 100 is added and that count is cleared.
 		if (Temp_NearMiss >= 2)
 		{
 			Activate_Combo();
@@ -810,8 +810,8 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			GameScore += (myScript.Count_TempTemp * 100);
-			Count_TempTemp = 0;
+			GameScore += (myScript.Count_NearMissSinceReset * 100);
+			Count_NearMissSinceReset = 0;
 		}
 	}
 	public void Activate_Combo()
@@ -864,7 +864,7 @@ public class GameManager : MonoBehaviour
 		Time.timeScale = 1;
 		IsPauseActive = false;
 
-		CheckSOunds();
+		CheckSounds();
 		if (SoundBtn.myScript)
 		{
 			SoundBtn.myScript.CheckSound();

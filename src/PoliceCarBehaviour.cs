@@ -10,7 +10,6 @@ public class PoliceCarBehaviour : MonoBehaviour {
 	public static PoliceCarBehaviour myScript;
 	public bool mb_RotateWheels;
 	public bool mb_RotZ;
-	int k;
 	void Awake()
 	{
 		myScript = this;

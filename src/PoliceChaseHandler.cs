@@ -17,7 +17,7 @@ public class PoliceChaseHandler : MonoBehaviour
 	public float mf_SpeedMaintainTargetTime;
 
 	private GameManager _gameManager;
-	float temp;
+	float lastSpeed;
 	[HideInInspector]
 	public bool mb_PoliceCought;
 	public bool mb_PCLeft;
@@ -119,7 +119,7 @@ public class PoliceChaseHandler : MonoBehaviour
 			if(mslider_PoliceChaseSlider.value < 1f)
 			{
 				// maintain Speed and increase value to success
-				if (_gameManager._BikeCamera.bikeScript.speed > temp || _gameManager._BikeCamera.bikeScript.speed >= 80f)
+				if (_gameManager._BikeCamera.bikeScript.speed > lastSpeed || _gameManager._BikeCamera.bikeScript.speed >= 80f)
 				{
 					mslider_PoliceChaseSlider.value += Time.deltaTime * 0.05f;
 				}
@@ -155,7 +155,7 @@ public class PoliceChaseHandler : MonoBehaviour
 	{
 		yield return new WaitForSeconds(_delay);
 		// Stores the speed for the acceleration check in StartPoliceChase.
-		temp = _gameManager._BikeCamera.bikeScript.speed;
+		lastSpeed = _gameManager._BikeCamera.bikeScript.speed;
 		if (m_policeState == e_PoliceState.ChaseOn)
 		{
 			// Re-arms itself every 0.15 s and the chain ends once the state is no longer ChaseOn.

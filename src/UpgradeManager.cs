@@ -344,9 +344,9 @@ public class UpgradeManager : MonoBehaviour
         // Decrements the current bike's remaining video count. For example, "3_5_2" while viewing
         // bike 2 becomes "3_4_2".
         string[] splitStr = PlayerPrefs.GetString(MyGamePrefs.CarVideoCountPref).Split('_');
-        int temp = int.Parse(splitStr[Count_Bike - 1]);
-        temp--;
-        splitStr[Count_Bike - 1] = temp.ToString();
+        int videosLeft = int.Parse(splitStr[Count_Bike - 1]);
+        videosLeft--;
+        splitStr[Count_Bike - 1] = videosLeft.ToString();
 
         PlayerPrefs.SetString(MyGamePrefs.CarVideoCountPref, string.Join("_", splitStr));
 

@@ -46,7 +46,7 @@ public class WatchVideoToResumePanal : MonoBehaviour
             }
 
             fillImage.fillAmount = 0;
-            temp = 0;
+            fillStep = 0;
             MyGamePrefs.IsReviveStartTimer = true;
             startTimer = true;
 
@@ -57,7 +57,7 @@ public class WatchVideoToResumePanal : MonoBehaviour
     public Image fillImage;
     bool startTimer;
     public Text countDownText;
-    private float temp;
+    private float fillStep;
     float tempAmount;
 
     void FixedUpdate()
@@ -66,12 +66,12 @@ public class WatchVideoToResumePanal : MonoBehaviour
         {
             if (startTimer)
             {
-                // From temp 0, fill after n steps is 0.0001·n(n+1)/2 and reaches 1 at n = 141,
+                // From fillStep 0, fill after n steps is 0.0001·n(n+1)/2 and reaches 1 at n = 141,
                 // about 2.8 s at a 0.02 s fixed step.
-                if (temp < 1)
+                if (fillStep < 1)
                 {
-                    temp += 0.0001f;
-                    fillImage.fillAmount += temp;
+                    fillStep += 0.0001f;
+                    fillImage.fillAmount += fillStep;
 
                     tempAmount = fillImage.fillAmount;
                     if (tempAmount <= 0.15f)
