@@ -92,7 +92,7 @@ public class AdsTests : GameFixture
 	// ---- jobs ----
 
 	[Fact]
-	public void Job22_GameConfigIsReadFromTheXmlResourceAtStart()
+	public void GameConfigIsReadFromTheXmlResourceAtStart()
 	{
 		Assert.Contains("Game config read: 14 products, 10 achievements, 2 promoted games", History);
 		Assert.Equal("com.example.bikegame.noads", Get("AdsManager.productIds").Split(", ")[5]);
@@ -104,7 +104,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job23_FirstStartPingsTheInstallCounterOnceAndRemembersIt()
+	public void FirstStartPingsTheInstallCounterOnceAndRemembersIt()
 	{
 		using (var counter = new LocalCounter())
 		{
@@ -119,7 +119,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job24_RateDialogYesOpensTheStorePageAndPaysTheBonus()
+	public void RateDialogYesOpensTheStorePageAndPaysTheBonus()
 	{
 		int before = Coins;
 		Assert.Contains("[dialog] " + Application.productName + ": " + Config.rateMessage + " [Ok/Cancel]", Exec("click AdsManager.ShowRateDialog"));
@@ -129,7 +129,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job24_ShareDialogYesSharesAndPaysTheBonusOnce()
+	public void ShareDialogYesSharesAndPaysTheBonusOnce()
 	{
 		int before = Coins;
 		Assert.Contains("[Share/Cancel]", Exec("click AdsManager.ShowShareDialog"));
@@ -141,7 +141,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job24_QuitDialogYesQuits()
+	public void QuitDialogYesQuits()
 	{
 		Assert.Contains("[dialog] " + Application.productName + ": Do you want to quit the game? [Yes/No]", Exec("back"));
 		Exec("send AdsManager AlertCallback no");
@@ -152,7 +152,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job25_PromoCodeIsAppliedOnceThenRefused()
+	public void PromoCodeIsAppliedOnceThenRefused()
 	{
 		Assert.Contains("Enter promo code [text field] [Ok/Cancel]", Exec("click AdsManager.ShowPromoPopup"));
 		Assert.Contains("[toast] Promo code applied successfully", Exec("send AdsManager PromoCallback " + Config.promoSuccessCode));
@@ -163,7 +163,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job26_InterstitialsAlternateNetworksWithTheAdToAdDelay()
+	public void InterstitialsAlternateNetworksWithTheAdToAdDelay()
 	{
 		int mark = Mark;
 		StartRide();
@@ -178,7 +178,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job27_RewardedVideosPayByRewardType()
+	public void RewardedVideosPayByRewardType()
 	{
 		int before = Coins;
 		string output = Exec("click UpgradeManager.Check_RewardvideoBtn");
@@ -190,7 +190,7 @@ public class AdsTests : GameFixture
 	}
 
 	[Fact]
-	public void Job28_PromotedGameInstalledFromItsButtonPaysOnceOnReturn()
+	public void PromotedGameInstalledFromItsButtonPaysOnceOnReturn()
 	{
 		int before = Coins;
 		Assert.StartsWith("active=True", Get("MoreGamesPopupHandler.MoreGameButton"));

@@ -17,7 +17,7 @@ public class MenuTests : GameFixture
 	// ---- jobs ----
 
 	[Fact]
-	public void Job01_FirstStartWelcomesThenDailyBonus()
+	public void FirstStartWelcomesThenDailyBonus()
 	{
 		Assert.StartsWith("active=True", Get("MenuManager.Canvas_WelcomeBonus"));
 		Assert.Equal(100, Coins);
@@ -31,7 +31,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job02_LockedModeDoesNothingUnlockedModeIsSelected()
+	public void LockedModeDoesNothingUnlockedModeIsSelected()
 	{
 		Exec("click MenuManager.EndlessModeClick");
 		Assert.Equal("1", Get("MenuManager.Count_GameMode"));
@@ -45,7 +45,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job03_WayChoiceIsSavedForTheRide()
+	public void WayChoiceIsSavedForTheRide()
 	{
 		Exec("click MenuManager.Check_WayMode 2");
 		Assert.Equal("2", Get("MyGamePrefs.Sel_WayType"));
@@ -55,7 +55,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job04_MissionListOpensOnHighestUnlockedMission()
+	public void MissionListOpensOnHighestUnlockedMission()
 	{
 		PlayerPrefs.SetInt(MyGamePrefs.Unlkd_Missions, 3);
 		PlayerPrefs.SetInt(MyGamePrefs.MissionHS[1], 4200);
@@ -79,7 +79,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job05_ThemeAndTimeChoiceFollowTheLocks()
+	public void ThemeAndTimeChoiceFollowTheLocks()
 	{
 		PlayerPrefs.SetString(MyGamePrefs.EndlessStatus, "true");
 		PlayerPrefs.SetString(MyGamePrefs.SnowLandStatus, "true");
@@ -97,7 +97,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job06_GarageShowsEachBike()
+	public void GarageShowsEachBike()
 	{
 		Run("click MenuManager.BtnAct_Play", "wait 1", "click UpgradeManager.BtnAct_BackBike");
 		Assert.Equal("Bike 1", Get("UpgradeManager.Text_BikeName"));
@@ -112,7 +112,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job07_BuyBikeWithCoinsOrOpenThePacks()
+	public void BuyBikeWithCoinsOrOpenThePacks()
 	{
 		Run("click MenuManager.BtnAct_Play", "click UpgradeManager.BtnAct_NextBike", "click UpgradeManager.BtnAct_NextBike", "click UpgradeManager.Check_BikePurchase");
 		Assert.StartsWith("active=True", Get("Tween_Packs.ExtraBG"));
@@ -126,7 +126,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job08_UpgradesUpToLevelThree()
+	public void UpgradesUpToLevelThree()
 	{
 		Run("click MenuManager.BtnAct_Play", "click UpgradeManager.Check_PurchaseHandling");
 		Assert.Equal("000", Pref(MyGamePrefs.Bike_UpgradePHB[0]));
@@ -142,7 +142,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job09_VideosUnlockABike()
+	public void VideosUnlockABike()
 	{
 		Run("click MenuManager.BtnAct_Play", "click UpgradeManager.BtnAct_NextBike", "click UpgradeManager.BtnAct_NextBike", "click UpgradeManager.Check_videoButtonPurchase");
 		Assert.Equal("Watch 2 videos to Unlock", Get("UpgradeManager.Text_VideoCount"));
@@ -152,7 +152,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job10_TimedBikesUnlockAfterTheirHours()
+	public void TimedBikesUnlockAfterTheirHours()
 	{
 		PlayerPrefs.SetString(MyGamePrefs.Bike_2_SavedTimer, DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.SetString(MyGamePrefs.Bike_5_SavedTimer, DateTime.Now.AddHours(-30).ToString(CultureInfo.InvariantCulture));
@@ -184,7 +184,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job11_SharingUnlocksBikeTwo()
+	public void SharingUnlocksBikeTwo()
 	{
 		Run("click MenuManager.BtnAct_Play", "click UpgradeManager.BtnAct_NextBike");
 		string shared = Exec("click UpgradeManager.Check_BikePurchase");
@@ -198,7 +198,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job12_PlayThenGarageNextStartsTheMission()
+	public void PlayThenGarageNextStartsTheMission()
 	{
 		Run("click MenuManager.Check_ModeNext", "click MenuManager.Load_Mission 322", "click MenuManager.BtnAct_Play", "wait 1", "click MenuManager.BtnAct_NextUpgrade", "wait 3");
 		Assert.Contains("[scene] Loading", History);
@@ -208,7 +208,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job13_DailyMissionStarts()
+	public void DailyMissionStarts()
 	{
 		Run("click MenuManager.DailyMissionsClick", "wait 3");
 		Assert.Equal(5, PlayerPrefs.GetInt(MyGamePrefs.Selected_GameMode));
@@ -218,7 +218,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job14_StorePageGreysOwnedItemsAndAsksTheStore()
+	public void StorePageGreysOwnedItemsAndAsksTheStore()
 	{
 		Run("click Tween_Store.Store_In", "wait 1");
 		Assert.StartsWith("active=True", Get("Tween_Store.Btn_Special"));
@@ -238,7 +238,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job15_PaidPurchasesAreDelivered()
+	public void PaidPurchasesAreDelivered()
 	{
 		Purchaser.Instance.answersPaid = true;
 		Exec("click Purchaser.BuyProductID 0");
@@ -255,7 +255,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job16_CoinPacksPage()
+	public void CoinPacksPage()
 	{
 		Run("click Tween_Packs.Packs_In", "wait 1");
 		Assert.StartsWith("active=True", Get("Tween_Packs.Btn_Special"));
@@ -274,7 +274,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job17_OptionsSteeringAndSound()
+	public void OptionsSteeringAndSound()
 	{
 		Run("click MenuManager.BtnAct_Opt", "wait 1");
 		Assert.StartsWith("active=True", Get("Tween_Opt.tiltTickIcon"));
@@ -301,7 +301,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job18_SocialPanelAndFreeCoins()
+	public void SocialPanelAndFreeCoins()
 	{
 		Run("click MenuManager.Social_In", "wait 1.1");
 		Assert.Equal("100", Get("Tween_Social.Txt_TotlCoinsSocial"));
@@ -317,7 +317,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job19_OfferPopupAndUnlockAllPopups()
+	public void OfferPopupAndUnlockAllPopups()
 	{
 		Run("click MenuManager.OfferBtnClick", "wait 0.5");
 		Assert.Contains("scale=(1, 1, 1)", Get("MenuManager.offerPopup"));
@@ -336,7 +336,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job20_Labels()
+	public void Labels()
 	{
 		Exec("wait 2.1");
 		Coins = 350;
@@ -354,7 +354,7 @@ public class MenuTests : GameFixture
 	}
 
 	[Fact]
-	public void Job21_LanguageChange()
+	public void LanguageChange()
 	{
 		Exec("click LanguageHandler.ChangeLanguage 1");
 		string screen = Exec("show");
