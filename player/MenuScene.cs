@@ -1,4 +1,4 @@
-// Builds the "Menu_MR" scene: the menu's objects and components with the inspector data the jobs
+// Builds the "Menu_MR" scene: the menu's objects and components with the inspector data the scripts
 // read (bikes, missions, icons, popups that start hidden). Purely visual references are left to the
 // host's placeholder filler.
 using System.Linq;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Builds a ride scene; the host registers it under each of the twelve names of
-/// MyGamePrefs.ThemeNames. Art is left to the placeholder filler; everything a job reads is set here.
+/// MyGamePrefs.ThemeNames. Art is left to the placeholder filler; everything the scripts read is set here.
 /// </summary>
 public static class RideScene
 {

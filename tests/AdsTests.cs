@@ -9,8 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// AdsManager's jobs (JOBS.md 22-28), one test each through the host's commands, then the rules
-/// they rest on.
+/// What AdsManager does, one test each through the host's commands, then the rules it rests on.
 /// </summary>
 public class AdsTests : GameFixture
 {
@@ -89,7 +88,7 @@ public class AdsTests : GameFixture
 		Assert.Equal("City_Day", SceneRunner.ActiveScene);
 	}
 
-	// ---- jobs ----
+	// ---- what it does ----
 
 	[Fact]
 	public void GameConfigIsReadFromTheXmlResourceAtStart()
@@ -204,7 +203,7 @@ public class AdsTests : GameFixture
 		Assert.Contains("[url] market://search?q=pub:" + Config.moreGamesPackage, Exec("click AdsManager.ShowMoreGames"));
 	}
 
-	// ---- rules the jobs rest on ----
+	// ---- rules it rests on ----
 
 	[Fact]
 	public void PromotedGamesSkipPaidAndAlreadyInstalledOnes()

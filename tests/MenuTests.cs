@@ -5,8 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The menu scene's jobs (JOBS.md 1-21), one test each through the host's commands, then the rules
-/// they rest on.
+/// What the menu scene does, one test each through the host's commands, then the rules it rests on.
 /// </summary>
 public class MenuTests : GameFixture
 {
@@ -14,7 +13,7 @@ public class MenuTests : GameFixture
 	static int Coins { get { return PlayerPrefs.GetInt(MyGamePrefs.Total_Coins); } set { PlayerPrefs.SetInt(MyGamePrefs.Total_Coins, value); } }
 	static string Pref(string key) { return PlayerPrefs.GetString(key); }
 
-	// ---- jobs ----
+	// ---- what it does ----
 
 	[Fact]
 	public void FirstStartWelcomesThenDailyBonus()
@@ -365,7 +364,7 @@ public class MenuTests : GameFixture
 		Assert.Equal("1", Get("LanguageHandler.currentLanguageIndex"));
 	}
 
-	// ---- rules the jobs rest on ----
+	// ---- rules it rests on ----
 
 	[Fact]
 	public void DesertThemeTestsItsOwnStatus()

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The ride scene (jobs 29-41) and the rules they rest on. Rides start as the menu leaves them:
+/// The ride scene and the rules it rests on. Rides start as the menu leaves them:
 /// mode and mission saved, then the theme scene loaded. The menu's first start chose tilt steering.
 /// </summary>
 public class RideTests : GameFixture
